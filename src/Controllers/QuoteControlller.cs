@@ -1,0 +1,21 @@
+using Castle.Monorail.JSONSupport;
+using Castle.MonoRail.Framework;
+using Fenmefen.Net.MiniHomeBroker.Core.Repositories;
+
+namespace Fenmefen.Net.MiniHomeBroker.Controllers
+{
+    /// <summary>
+    /// Routes this controller as "Quote", so URLs do not carry the class name as spelled.
+    /// </summary>
+    [ControllerDetails("Quote")]
+    [Helper(typeof(JSONHelper), "Json")]
+    public class QuoteControlller : SmartDispatcherController
+    {
+        private QuoteRepository quoteRepository = new QuoteRepository();
+
+        public void GetQuotesUpdate()
+        {
+            PropertyBag["quotes"] = quoteRepository.FetchUpdates();
+        }
+    }
+}
