@@ -1,0 +1,1 @@
+<%@ Application Inherits="Fenmefen.Net.MiniHomeBroker.GlobalApplication" %>
