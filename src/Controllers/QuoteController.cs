@@ -5,11 +5,11 @@ using Fenmefen.Net.MiniHomeBroker.Core.Repositories;
 namespace Fenmefen.Net.MiniHomeBroker.Controllers
 {
     /// <summary>
-    /// Routes this controller as "Quote", so URLs do not carry the class name as spelled.
+    /// Routes this controller as "Quote".
     /// </summary>
     [ControllerDetails("Quote")]
     [Helper(typeof(JSONHelper), "Json")]
-    public class QuoteControlller : SmartDispatcherController
+    public class QuoteController : SmartDispatcherController
     {
         private QuoteRepository quoteRepository = new QuoteRepository();
 
